@@ -1,0 +1,3 @@
+public class AI_Script1 : AI_Script
+{
+}

@@ -1,0 +1,3 @@
+public class AI_Script2 : AI_Script
+{
+}

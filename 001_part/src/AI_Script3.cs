@@ -1,0 +1,3 @@
+public class AI_Script3 : AI_Script
+{
+}
