@@ -47,11 +47,7 @@ namespace GooglePlayGames
 		public static bool refuseSignIn;
 		public readonly Dictionary<string, double> scores = new Dictionary<string, double>(), achievements = new Dictionary<string, double>();
 
-		public static PlayGamesPlatform Activate()
-		{
-			Social.Active = Instance;
-			return Instance;
-		}
+		public static void Activate() { Social.Active = Instance; }
 
 		public ILocalUser localUser { get { return this; } }
 		public bool authenticated { get; private set; }

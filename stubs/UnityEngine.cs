@@ -85,7 +85,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return gameObject.GetComponent<Renderer>(); } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public void SendMessage(string message) { gameObject.SendMessage(message); }
 		public void SendMessage(string message, object value) { gameObject.SendMessage(message, value); }
 	}
@@ -193,7 +192,7 @@ namespace UnityEngine
 		public static float timeScale = 1, deltaTime, time;
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -218,7 +217,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static string loadedLevelName { get { return Engine.scene; } }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { Debug.Log("Quit"); Engine.quit = true; }
 		public static void LoadLevel(string name) { LoadLevelAsync(name); }
@@ -262,7 +260,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static int GetInt(string key, int fallback = 0) { return Values.TryGetValue(key, out object v) && v is int i ? i : fallback; }
 		public static float GetFloat(string key, float fallback = 0) { return Values.TryGetValue(key, out object v) && v is float f ? f : fallback; }
-		public static string GetString(string key) { return Values.TryGetValue(key, out object v) && v is string s ? s : ""; }
 
 		public static void Save()
 		{

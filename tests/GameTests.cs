@@ -30,6 +30,7 @@ public class GameTests
 	static string TextOf(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 	static T Find<T>() where T : Component { return (T)Object.FindObjectOfType(typeof(T)); }
 	static PlayerCar_Script Car() { return Find<PlayerCar_Script>(); }
+	static void Near(float x, float y, float z, Vector3 v) { Assert.True((new Vector3(x, y, z) - v).magnitude < 0.01f, v.x + " " + v.y + " " + v.z); }
 
 	void Race(string prefs = "")
 	{
@@ -41,7 +42,7 @@ public class GameTests
 	public void MainMenuStartSignsInAndShowsBestTimes()
 	{
 		Boot("float temp11 125.5;float temp41 61.25");
-		Assert.Equal("Authenticated", PlayerPrefs.GetString("Status"));
+		Assert.Contains("string Status Authenticated", File.ReadAllText(prefsFile));
 		Assert.True(Active("menuPanel"));
 		Assert.False(Active("quitPanel") || Active("highscorePanel"));
 		Assert.Equal(new[] { "2:05:50", "0:00:00", "0:00:00", "1:01:25" }, new[] { 1, 2, 3, 4 }.Select(i => TextOf("scoretextlevel" + i)));
@@ -98,7 +99,7 @@ public class GameTests
 	public void OfflineButtonsReportAndSignInFailureIsSaved()
 	{
 		Boot("", "0.0.0.0", true);
-		Assert.Equal("Unauthenticated", PlayerPrefs.GetString("Status"));
+		Assert.Contains("string Status Unauthenticated", File.ReadAllText(prefsFile));
 		string shown = Run("leaderboardButton", "achievementButton", "signoutwalakam");
 		Assert.Equal(3, shown.Split("log: Internet Not Working").Length - 1);
 		Assert.DoesNotContain("Play Games", shown);
@@ -220,7 +221,7 @@ public class GameTests
 	{
 		Race();
 		PlayerCar_Script car = Car();
-		Run("RaceB");
+		Run("RaceB", "frames 1");
 		Assert.Equal(0, car.FrontLeftWheel.motorTorque);
 		Run("frames 150", "RaceB");
 		Assert.Equal(600 / 4.31f, car.FrontRightWheel.motorTorque);
@@ -244,12 +245,11 @@ public class GameTests
 	{
 		Race();
 		Run("frames 150", "set carsController carsController_Script player_checkPoint 2", "ResetCarB");
-		Assert.Equal(new Vector3(100, 0, 100).ToString(), Car().transform.position.ToString());
+		Near(100, 0, 100, Car().transform.position);
 		Assert.Equal(180, Car().transform.eulerAngles.y, 3);
 		Run("ChangeCamera");
 		Assert.Equal((30f, 8f), (CameraSmoothFollow_Script.distance, CameraSmoothFollow_Script.height));
-		Transform chase = GameObject.Find("Main Camera").transform;
-		Assert.Equal(new Vector3(100, 8, 130).ToString(), chase.position.ToString());
+		Near(100, 8, 130, GameObject.Find("Main Camera").transform.position);
 		Run("ChangeCamera");
 		Assert.False(GameObject.Find("Main Camera").camera.enabled);
 		Assert.True(GameObject.Find("frontCamera").camera.enabled);
@@ -337,7 +337,7 @@ public class GameTests
 		Transform clouds = GameObject.Find("Clouds").transform;
 		float turned = clouds.eulerAngles.y;
 		Run("set PlayerCar1 Transform position 30,0,40", "frames 49");
-		Assert.Equal(new Vector3(30, 0, 40).ToString(), clouds.position.ToString());
+		Near(30, 0, 40, clouds.position);
 		Assert.Equal(turned + 50 * 5 * Engine.step, clouds.eulerAngles.y, 2);
 		Assert.Equal(Time.time * 0.5f, GameObject.Find("Water").GetComponent<Renderer>().material.mainTextureOffset.x, 4);
 		Transform spectator = GameObject.Find("Spectator").transform;
