@@ -61,6 +61,7 @@ public static class Host
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	static Vector3 Vector(float[] v) { return new Vector3(v[0], v[1], v[2]); }
 
 	static void Press(string name)
 	{
@@ -78,11 +79,12 @@ public static class Host
 		}
 		Component c = Engine.objects.OrderBy(o => !o.activeInHierarchy).First(o => o.name == obj).GetComponent(component);
 		MemberInfo m = c.GetType().GetMember(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)[0];
-		Type type = m is FieldInfo f ? f.FieldType : ((PropertyInfo)m).PropertyType;
-		float[] v = type == typeof(Vector3) ? value.Split(',').Select(Number).ToArray() : null;
-		object parsed = v != null ? new Vector3(v[0], v[1], v[2]) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-		if (m is FieldInfo field) field.SetValue(c, parsed);
-		else ((PropertyInfo)m).SetValue(c, parsed);
+		FieldInfo field = m as FieldInfo;
+		PropertyInfo property = m as PropertyInfo;
+		Type type = field != null ? field.FieldType : property.PropertyType;
+		object parsed = type == typeof(Vector3) ? Vector(value.Split(',').Select(Number).ToArray()) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+		if (field != null) field.SetValue(c, parsed);
+		else property.SetValue(c, parsed);
 	}
 
 	public static string Report()
