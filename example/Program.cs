@@ -1,8 +1,9 @@
 // The example host: it plays the engine's part for the game. It creates the StartUpController
 // object, loads mainMenuScene, then reads a command a line from standard input, runs a frame after
-// each and prints the scene name, the active objects, each active Text, what GUI drew and what was
-// logged. Settings: GAME_PREFS (the PlayerPrefs file), GAME_DEVICE_IP (the device's address,
-// 0.0.0.0 for offline), GAME_SIGNIN=refuse (Play Games sign-in fails).
+// each (and the first frame of a scene that it loaded) and prints the scene name, the active
+// objects, each active Text, what GUI drew and what was logged. Settings: GAME_PREFS (the
+// PlayerPrefs file), GAME_DEVICE_IP (the device's address, 0.0.0.0 for offline),
+// GAME_SIGNIN=refuse (Play Games sign-in fails).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -56,7 +57,11 @@ public static class Host
 		catch (Exception e) {
 			Debug.Log("Error: " + (e.InnerException ?? e).Message);
 		}
-		Engine.Frame();
+		// A frame that loaded a scene is followed by the new scene's first frame, as the player sees it.
+		for (string before = Engine.scene; ; before = Engine.scene) {
+			Engine.Frame();
+			if (Engine.scene == before) break;
+		}
 		return Report();
 	}
 

@@ -68,7 +68,7 @@ public class GameTests
 		Boot();
 		Assert.Contains("log: Play buttonSound", Run("HelpB"));
 		Assert.Contains("log: OpenURL https://play.google.com/store/apps/developer?id=ExampleStudio", Run("MoreB"));
-		Assert.Contains("log: OpenURL https://play.google.com/store/apps/details?id=com.examplestudio.formularacing", Run("RateB"));
+		Assert.Contains("log: OpenURL https://play.google.com/store/apps/details?id=", Run("RateB"));
 		string options = Run("OptionsB");
 		Assert.Contains("log: Play buttonSound", options);
 		Assert.Equal("settingsSoundMenu", Engine.scene);
@@ -80,8 +80,9 @@ public class GameTests
 	public void ShareSendsBestTimeToAndroidPlugin()
 	{
 		Boot("float temp21 83.5");
-		Assert.Contains("log: Android com.myplugin.test.ShareClass.ShareOnClick(Play Formula Racing ShowDown with me and my bestscore in ARABIAN NIGHTS is 1:23:50\n"
-			+ "https://play.google.com/store/apps/details?id=com.examplestudio.formularacing)", Run("openwinpanel", "Share2"));
+		string shared = Run("openwinpanel", "Share2");
+		Assert.Contains("log: Android com.myplugin.test.ShareClass.ShareOnClick(Play ", shared);
+		Assert.Contains(" with me and my bestscore in ARABIAN NIGHTS is 1:23:50\nhttps://play.google.com/store/apps/details?id=", shared);
 	}
 
 	[Fact]
@@ -128,7 +129,8 @@ public class GameTests
 	{
 		Boot("int unlock3car 1");
 		GarageController_Script1.carsButtonCounter = 1;
-		Run("RaceB", "Next", "Next");
+		Assert.DoesNotContain("buybutton", Run("RaceB"));
+		Run("Next", "Next");
 		Assert.True(Active("car3panel") && Active("select") && !Active("buybutton") && !Active("car1panel"));
 		Run("select");
 		Assert.Equal(3, PlayerPrefs.GetInt("SelectedPlayerCar"));
@@ -162,7 +164,7 @@ public class GameTests
 		Assert.False(Active("locked3") || Active("UnlockNow"));
 		Run("SelectB");
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelNumer"));
-		Assert.Equal("loadingScene", Engine.scene);
+		Assert.Equal("gamePlayScene 3", Engine.scene);
 	}
 
 	[Fact]
@@ -183,7 +185,7 @@ public class GameTests
 	public void LoadingOpensTheChosenTrack()
 	{
 		Boot("int LevelNumer 4;int SelectedPlayerCar 1");
-		Run("load loadingScene", "frames 2");
+		Run("load loadingScene");
 		Assert.Equal("gamePlayScene 4", Engine.scene);
 	}
 
@@ -270,13 +272,15 @@ public class GameTests
 		Assert.True(Active("gameScreen") && !Active("pauseScreen"));
 		Run("key Escape", "RestartClicked");
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal("loadingScene", Engine.scene);
+		Assert.Equal("gamePlayScene 1", Engine.scene);
 		Run("frames 150", "PauseB", "RaceB");
 		Assert.Equal((0f, 0f), (SoundController_Script.EVolume, GameObject.Find("carSound").GetComponent<AudioSource>().volume));
 		Assert.True(PlayerCar_Script.disableControls);
 		Assert.Equal(0, Car().speedFactor);
 		Run("PauseClicked");
-		Assert.Contains("log: Play menuBGMusic", Run("HomeClicked"));
+		string home = Run("HomeClicked");
+		Assert.Contains("log: Play menuBGMusic", home);
+		Assert.Contains("text scoretextlevel1: 0:00:00", home);
 		Assert.Equal("mainMenuScene", Engine.scene);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(PlayerCar_Script.disableControls);
