@@ -281,6 +281,7 @@ public class GameTests
 		string home = Run("HomeClicked");
 		Assert.Contains("log: Play menuBGMusic", home);
 		Assert.Contains("text scoretextlevel1: 0:00:00", home);
+		Assert.DoesNotContain("gui:", home);
 		Assert.Equal("mainMenuScene", Engine.scene);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(PlayerCar_Script.disableControls);
