@@ -33,10 +33,7 @@ public static class Host
 		Scenes.Register();
 		Scenes.StartUp();
 		Application.LoadLevel("mainMenuScene");
-		// The first frame loads the menu; the second is the menu's first frame.
-		Engine.Frame();
-		Engine.Frame();
-		return Report();
+		return FrameAndReport();
 	}
 
 	/// <summary>Runs one command (see README), then a frame, and returns the report.</summary>
@@ -57,7 +54,12 @@ public static class Host
 		catch (Exception e) {
 			Debug.Log("Error: " + (e.InnerException ?? e).Message);
 		}
-		// A frame that loaded a scene is followed by the new scene's first frame, as the player sees it.
+		return FrameAndReport();
+	}
+
+	/// <summary>Runs a frame and, where it loaded a scene, the new scene's first frame, as the player sees it; returns the report.</summary>
+	static string FrameAndReport()
+	{
 		for (string before = Engine.scene; ; before = Engine.scene) {
 			Engine.Frame();
 			if (Engine.scene == before) break;
