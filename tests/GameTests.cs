@@ -277,7 +277,11 @@ public class GameTests
 		Assert.Equal((0f, 0f), (SoundController_Script.EVolume, GameObject.Find("carSound").GetComponent<AudioSource>().volume));
 		Assert.True(PlayerCar_Script.disableControls);
 		Assert.Equal(0, Car().speedFactor);
-		Run("PauseClicked");
+		Run("PauseClicked", "ResumeClicked");
+		Assert.Equal(1, Time.timeScale);
+		Run("PauseB", "PauseClicked", "RestartClicked");
+		Assert.Equal(1, Time.timeScale);
+		Run("PauseB", "PauseClicked");
 		string home = Run("HomeClicked");
 		Assert.Contains("log: Play menuBGMusic", home);
 		Assert.Contains("text scoretextlevel1: 0:00:00", home);
@@ -290,11 +294,12 @@ public class GameTests
 	[Fact]
 	public void RaceEndPostsTimesAndPaysAFirstFinish()
 	{
-		Boot("int level1check 1;float level1score 83.4567;float level2score 90;int unlock2car 1");
+		Boot("int level1check 1;float level1score 83.4567;float level2score 90;int unlock2car 1;int unlock5car 1;int unlock6car 1");
 		Run("load raceEndScene", "frames 1");
 		Assert.Equal(83456, PlayGamesPlatform.Instance.scores["PLAY_GAMES_ID_1"]);
 		Assert.Equal(90000, PlayGamesPlatform.Instance.scores["PLAY_GAMES_ID_2"]);
 		Assert.Equal(100, PlayGamesPlatform.Instance.achievements["PLAY_GAMES_ID_5"]);
+		Assert.Equal(new[] { "PLAY_GAMES_ID_5", "PLAY_GAMES_ID_8", "PLAY_GAMES_ID_9" }, PlayGamesPlatform.Instance.achievements.Keys.OrderBy(k => k));
 		Assert.Equal(83.4567f, PlayerPrefs.GetFloat("temp11"));
 		Assert.Equal(500, PlayerPrefs.GetInt("scoremoneylvl1"));
 		Assert.True(Active("win1panel") && !Active("win2panel"));

@@ -92,6 +92,7 @@ public class PauseController_Script : MonoBehaviour
 			
 		     Time.timeScale = 1;
 			 PlayerCar_Script.disableControls=false;
+			 paused=false;
 			 
 			 // The effect volume is restored from the button sound's volume, while the other
 			 // volume stays at 0 after resuming.
@@ -149,6 +150,7 @@ public class PauseController_Script : MonoBehaviour
 			 
 			Application.LoadLevel("loadingScene");
 			restarted=false;
+			paused=false;
 			
 			
 			SoundController_Script.EVolume=StartUpSoundController_Script.buttonSound.volume;
@@ -173,7 +175,8 @@ public class PauseController_Script : MonoBehaviour
 		GUI.skin.button.fontSize=20;
 		
 		// The static paused flag is raised by PauseB, and this branch forces timeScale to 0 on
-		// every GUI event until resumed, restarted or called_mainMenu is set.
+		// every GUI event until a resume, restart or home button clears it, or resumed, restarted or
+		// called_mainMenu is set.
 		if(paused)
 		{
 			// This runs before the checks below, so when a flag is set the same pass sets
@@ -203,6 +206,7 @@ public class PauseController_Script : MonoBehaviour
 			 PlayerCar_Script.disableControls=false;
 			 Application.LoadLevel("loadingScene");
 			restarted=false;
+			paused = false;
 			
 			
 			SoundController_Script.EVolume=StartUpSoundController_Script.buttonSound.volume;

@@ -152,7 +152,7 @@ public class LeaderBoardAchievementManager : MonoBehaviour {
             }
             if (PlayerPrefs.GetInt("unlock5car") == 1)
             {
-                Social.ReportProgress("PLAY_GAMES_ID_7", 100.0f, (bool success) =>
+                Social.ReportProgress("PLAY_GAMES_ID_8", 100.0f, (bool success) =>
                 {
                     if (success)
                     {
@@ -167,7 +167,7 @@ public class LeaderBoardAchievementManager : MonoBehaviour {
             }
             if (PlayerPrefs.GetInt("unlock6car") == 1)
             {
-                Social.ReportProgress("PLAY_GAMES_ID_4", 100.0f, (bool success) =>
+                Social.ReportProgress("PLAY_GAMES_ID_9", 100.0f, (bool success) =>
                 {
                     if (success)
                     {
