@@ -46,14 +46,14 @@ public class LevelController_Script : MonoBehaviour {
 
 		// Steps forward and wraps from the last index back to 0. levelButts must not be empty, or
 		// the indexing below throws.
-		if (this.selectCount < (((System.Array)this.levelButts).Length - 1)) {
+		if (this.selectCount < this.levelButts.Length - 1) {
 			this.selectCount++;
 		}
 		else {
 			this.selectCount = 0;
 		}
 		int i;
-		for (i = 0; i < ((System.Array)this.levelButts).Length; i++) {
+		for (i = 0; i < this.levelButts.Length; i++) {
 			this.levelButts [i].SetActive (false);
 		}
 		this.levelButts [this.selectCount].SetActive (true);
@@ -73,10 +73,10 @@ public class LevelController_Script : MonoBehaviour {
 			this.selectCount--;
 		}
 		else {
-			this.selectCount = (((System.Array)this.levelButts).Length - 1);
+			this.selectCount = this.levelButts.Length - 1;
 		}
 		int i;
-		for (i = 0; i < ((System.Array)this.levelButts).Length; i++) {
+		for (i = 0; i < this.levelButts.Length; i++) {
 			this.levelButts [i].SetActive (false);
 		}
 		this.levelButts [this.selectCount].SetActive (true);
@@ -162,7 +162,7 @@ public class LevelController_Script : MonoBehaviour {
 			this.locked4.SetActive (false);
 		}
 		int i;
-		for (i = 0; i < ((System.Array)this.levelButts).Length; i++) {
+		for (i = 0; i < this.levelButts.Length; i++) {
 			this.levelButts [i].SetActive (false);
 		}
 		this.levelButts [this.selectCount].SetActive (true);
@@ -186,8 +186,8 @@ public class LevelController_Script : MonoBehaviour {
 	{
 
 		// For example, a 1920x1080 screen gives a scale of 1.875 by 1.40625.
-		scale.x = ((float)Screen.width) / originalWidth;
-		scale.y = ((float)Screen.height) / originalHeight;
+		scale.x = Screen.width / originalWidth;
+		scale.y = Screen.height / originalHeight;
 		scale.z = 1;
 		// The old matrix is kept and restored below, so GUI drawn after this is not scaled.
 		Matrix4x4 svMat = GUI.matrix;
