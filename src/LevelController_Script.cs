@@ -195,17 +195,17 @@ public class LevelController_Script : MonoBehaviour {
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 		GUI.skin.label.fontSize = 30;
 		if (this.displayPopUp1) {
-			GUI.DrawTexture (new Rect (0, 180, 1024, 384), this.popUpBGTexture);
+			GUI.DrawTexture (new Rect (0, 180, originalWidth, 384), this.popUpBGTexture);
 			GUI.Label (new Rect (350, 340, 300, 500), "To Unlock:\n Cross Finish Line atleast 3rd in Level 1", this.labelStyle);
 		}
 
 		if (this.displayPopUp2) {
-			GUI.DrawTexture (new Rect (0, 180, 1024, 384), this.popUpBGTexture);
+			GUI.DrawTexture (new Rect (0, 180, originalWidth, 384), this.popUpBGTexture);
 			GUI.Label (new Rect (350, 340, 300, 500), "To Unlock:\n Cross Finish Line atleast 2nd in Level 2", this.labelStyle);
 		}
 
 		if (this.displayPopUp3) {
-			GUI.DrawTexture (new Rect (0, 180, 1024, 384), this.popUpBGTexture);
+			GUI.DrawTexture (new Rect (0, 180, originalWidth, 384), this.popUpBGTexture);
 			GUI.Label (new Rect (350, 340, 300, 500), "To Unlock:\n Cross Finish Line 1st in Level 3", this.labelStyle);
 		}
 		GUI.matrix = svMat;
