@@ -44,8 +44,8 @@ public class MainMenuController_Script : MonoBehaviour {
 		// Resets the time scale so the menu runs at normal speed, whatever value the previous
 		// scene left.
 		Time.timeScale = 1;
-		(LeaderBoardAchievementManager.Instance).Intialize ();
-		(LeaderBoardAchievementManager.Instance).Authenticate ();
+		LeaderBoardAchievementManager.Instance.Intialize ();
+		LeaderBoardAchievementManager.Instance.Authenticate ();
 		// The loaded scene must contain a StartUpSoundController_Script, because the button
 		// handlers send messages to it.
 		this.startUpSoundController = (StartUpSoundController_Script)Object.FindObjectOfType (typeof(StartUpSoundController_Script));
@@ -68,29 +68,29 @@ public class MainMenuController_Script : MonoBehaviour {
 		// temp11, temp21, temp31 and temp41 hold each track's best time in seconds. For example,
 		// 125.5 gives 2 minutes, 5 seconds and 50 hundredths, shown as "2:05:50". A missing key
 		// reads as 0 and shows "0:00:00".
-		this.minutes = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp11")) / 60);
-		this.seconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp11")) - this.minutes * 60);
+		this.minutes = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp11") / 60);
+		this.seconds = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp11") - this.minutes * 60);
 		// Despite its name, this field holds hundredths of a second (0 to 99), which is why the
 		// format pads it to two digits.
 		this.milliseconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp11") * 100) % 100);
 		this.niceTime1 = System.String.Format ("{0:0}:{1:00}:{2:00}", this.minutes, this.seconds, this.milliseconds);
-		this.minutes = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp21")) / 60);
-		this.seconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp21")) - this.minutes * 60);
+		this.minutes = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp21") / 60);
+		this.seconds = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp21") - this.minutes * 60);
 		this.milliseconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp21") * 100) % 100);
 		this.niceTime2 = System.String.Format ("{0:0}:{1:00}:{2:00}", this.minutes, this.seconds, this.milliseconds);
-		this.minutes = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp31")) / 60);
-		this.seconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp31")) - this.minutes * 60);
+		this.minutes = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp31") / 60);
+		this.seconds = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp31") - this.minutes * 60);
 		this.milliseconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp31") * 100) % 100);
 		this.niceTime3 = System.String.Format ("{0:0}:{1:00}:{2:00}", this.minutes, this.seconds, this.milliseconds);
-		this.minutes = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp41")) / 60);
-		this.seconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp41")) - this.minutes * 60);
+		this.minutes = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp41") / 60);
+		this.seconds = Mathf.FloorToInt (PlayerPrefs.GetFloat ("temp41") - this.minutes * 60);
 		this.milliseconds = Mathf.FloorToInt ((PlayerPrefs.GetFloat ("temp41") * 100) % 100);
 		this.niceTime4 = System.String.Format ("{0:0}:{1:00}:{2:00}", this.minutes, this.seconds, this.milliseconds);
 		// The times are recomputed every frame, so the texts follow any change in PlayerPrefs.
-		this.scoretextlevel1.text = string.Empty + this.niceTime1;
-		this.scoretextlevel2.text = string.Empty + this.niceTime2;
-		this.scoretextlevel3.text = string.Empty + this.niceTime3;
-		this.scoretextlevel4.text = string.Empty + this.niceTime4;
+		this.scoretextlevel1.text = this.niceTime1;
+		this.scoretextlevel2.text = this.niceTime2;
+		this.scoretextlevel3.text = this.niceTime3;
+		this.scoretextlevel4.text = this.niceTime4;
 	}
 
 	public virtual void OnGUI ()
@@ -186,7 +186,7 @@ public class MainMenuController_Script : MonoBehaviour {
 	{
 
 		if (this.CheckInternet ()) {
-			(LeaderBoardAchievementManager.Instance).ShowAchievements ();
+			LeaderBoardAchievementManager.Instance.ShowAchievements ();
 		}
 		else {
 			print ("Internet Not Working");
@@ -197,7 +197,7 @@ public class MainMenuController_Script : MonoBehaviour {
 	{
 
 		if (this.CheckInternet ()) {
-			(LeaderBoardAchievementManager.Instance).ShowLeaderboard ();
+			LeaderBoardAchievementManager.Instance.ShowLeaderboard ();
 		}
 		else {
 			print ("Internet Not Working");
@@ -207,7 +207,7 @@ public class MainMenuController_Script : MonoBehaviour {
 	public virtual bool CheckInternet ()
 	{
 		// True when the device reports a local IP other than 0.0.0.0. No server is contacted.
-		return Network.player.ipAddress.ToString () != "0.0.0.0" ? true : false;
+		return Network.player.ipAddress != "0.0.0.0";
 	}
 
 	public virtual void signoutwalakam ()
@@ -215,7 +215,7 @@ public class MainMenuController_Script : MonoBehaviour {
 
 		if (this.CheckInternet ()) {
 			print ("heyhey");
-			(LeaderBoardAchievementManager.Instance).SignOutLeaderboard ();
+			LeaderBoardAchievementManager.Instance.SignOutLeaderboard ();
 		}
 		else {
 			print ("Internet Not Working");
