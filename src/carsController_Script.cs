@@ -153,72 +153,66 @@ public class carsController_Script : MonoBehaviour
     /// </summary>
     public virtual void manageCarLaps()
     {
-        var playerLaps = player_lapCount;
-        if (playerLaps == 0)
+        if (player_lapCount == 0)
             player_lapCountCheck = 0;
-        else if (playerLaps == 1)
+        else if (player_lapCount == 1)
             player_lapCountCheck = 1200;
-        else if (playerLaps == 2)
+        else if (player_lapCount == 2)
             player_lapCountCheck = 2400;
-        else if (playerLaps == 3)
+        else if (player_lapCount == 3)
             player_lapCountCheck = 3600;
-        else if (playerLaps == 4) player_lapCountCheck = 4800;
-        var enemy1Laps = enemy1_lapCount;
-        if (enemy1Laps == 0)
+        else if (player_lapCount == 4) player_lapCountCheck = 4800;
+        if (enemy1_lapCount == 0)
             enemy1_lapCountCheck = 0;
-        else if (enemy1Laps == 1)
+        else if (enemy1_lapCount == 1)
             enemy1_lapCountCheck = 1200;
-        else if (enemy1Laps == 2)
+        else if (enemy1_lapCount == 2)
             enemy1_lapCountCheck = 2400;
-        else if (enemy1Laps == 3)
+        else if (enemy1_lapCount == 3)
             enemy1_lapCountCheck = 3600;
-        else if (enemy1Laps == 4) enemy1_lapCountCheck = 4800;
-        var enemy2Laps = enemy2_lapCount;
-        if (enemy2Laps == 0)
+        else if (enemy1_lapCount == 4) enemy1_lapCountCheck = 4800;
+        if (enemy2_lapCount == 0)
             enemy2_lapCountCheck = 0;
-        else if (enemy2Laps == 1)
+        else if (enemy2_lapCount == 1)
             enemy2_lapCountCheck = 1200;
-        else if (enemy2Laps == 2)
+        else if (enemy2_lapCount == 2)
             enemy2_lapCountCheck = 2400;
-        else if (enemy2Laps == 3)
+        else if (enemy2_lapCount == 3)
             enemy2_lapCountCheck = 3600;
-        else if (enemy2Laps == 4) enemy2_lapCountCheck = 4800;
-        var enemy3Laps = enemy3_lapCount;
-        if (enemy3Laps == 0)
+        else if (enemy2_lapCount == 4) enemy2_lapCountCheck = 4800;
+        if (enemy3_lapCount == 0)
             enemy3_lapCountCheck = 0;
-        else if (enemy3Laps == 1)
+        else if (enemy3_lapCount == 1)
             enemy3_lapCountCheck = 1200;
-        else if (enemy3Laps == 2)
+        else if (enemy3_lapCount == 2)
             enemy3_lapCountCheck = 2400;
-        else if (enemy3Laps == 3)
+        else if (enemy3_lapCount == 3)
             enemy3_lapCountCheck = 3600;
-        else if (enemy3Laps == 4) enemy3_lapCountCheck = 4800;
-        var enemy4Laps = enemy4_lapCount;
-        if (enemy4Laps == 0)
+        else if (enemy3_lapCount == 4) enemy3_lapCountCheck = 4800;
+        if (enemy4_lapCount == 0)
             enemy4_lapCountCheck = 0;
-        else if (enemy4Laps == 1)
+        else if (enemy4_lapCount == 1)
             enemy4_lapCountCheck = 1200;
-        else if (enemy4Laps == 2)
+        else if (enemy4_lapCount == 2)
             enemy4_lapCountCheck = 2400;
-        else if (enemy4Laps == 3)
+        else if (enemy4_lapCount == 3)
             enemy4_lapCountCheck = 3600;
-        else if (enemy4Laps == 4) enemy4_lapCountCheck = 4800;
-        var enemy5Laps = enemy5_lapCount;
-        if (enemy5Laps == 0)
+        else if (enemy4_lapCount == 4) enemy4_lapCountCheck = 4800;
+        if (enemy5_lapCount == 0)
             enemy5_lapCountCheck = 0;
-        else if (enemy5Laps == 1)
+        else if (enemy5_lapCount == 1)
             enemy5_lapCountCheck = 1200;
-        else if (enemy5Laps == 2)
+        else if (enemy5_lapCount == 2)
             enemy5_lapCountCheck = 2400;
-        else if (enemy5Laps == 3)
+        else if (enemy5_lapCount == 3)
             enemy5_lapCountCheck = 3600;
-        else if (enemy5Laps == 4) enemy5_lapCountCheck = 4800;
+        else if (enemy5_lapCount == 4) enemy5_lapCountCheck = 4800;
     }
 
     public virtual void displayLaps()
     {
         // Total laps are fixed at 2, so one finished lap reads "1/2".
-        lapText = (player_lapCount + "/") + 2;
+        lapText = player_lapCount + "/" + 2;
     }
 
     public virtual void displayPositions()
