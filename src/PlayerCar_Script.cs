@@ -226,9 +226,9 @@ public class PlayerCar_Script : MonoBehaviour
 				
 			   // The checkpoint object is looked up by a name equal to its number; only X and Z
 			   // are moved, so the car keeps its current height.
-			   GameObject TCP=GameObject.Find(carsController_Script.player_checkPoint+"");
-			   if(TCP!=null)
-			   transform.position=new Vector3(TCP.transform.position.x,transform.position.y,TCP.transform.position.z);
+			   GameObject lastCheckPoint=GameObject.Find(carsController_Script.player_checkPoint+"");
+			   if(lastCheckPoint!=null)
+			   transform.position=new Vector3(lastCheckPoint.transform.position.x,transform.position.y,lastCheckPoint.transform.position.z);
 			 
 			 }
 					
